@@ -2,7 +2,8 @@ using IXVANOR.Cam.GenericCamUI.Constants;
 using IXVANOR.Cam.GenericCamUI.DrawingModule.Views;
 using Prism.Modularity;
 using Prism.Regions;
-using Microsoft.Practices.Unity;
+using Unity;
+using Unity.Lifetime;
 
 namespace IXVANOR.Cam.GenericCamUI.DrawingModule.Module
 {

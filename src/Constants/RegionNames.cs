@@ -1,0 +1,7 @@
+namespace IXVANOR.Cam.GenericCamUI.Constants
+{
+	public static class RegionNames
+	{
+		public const string DrawingRegion = "DrawingRegion";
+	}
+}

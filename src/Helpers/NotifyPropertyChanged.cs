@@ -1,0 +1,18 @@
+using System.ComponentModel;
+
+namespace IXVANOR.Cam.GenericCamUI.Helpers
+{
+	public abstract class NotifyPropertyChanged : INotifyPropertyChanged
+	{
+		public event PropertyChangedEventHandler PropertyChanged;
+
+		protected void SetField<T>(ref T field, T value, string propertyName)
+		{
+			if (!Equals(field, value))
+			{
+				field = value;
+				PropertyChanged?.Invoke(this, new PropertyChangedEventArgs(propertyName));
+			}
+		}
+	}
+}
