@@ -17,10 +17,8 @@ public static class Program
 	public static void Main(string[] args)
 	{
 		var window = new Form();
-		var panel = new Panel { Dock = DockStyle.Fill, Parent = window };
 		var tools = new ListBox { Dock = DockStyle.Left, Parent = window };
-		var clear = new Button { Dock = DockStyle.Bottom, Text = "Clear", Parent = window };
-		var events = Load(panel, args[0]);
+		var events = Load(window, args[0]);
 		tools.Items.AddRange(Array.ConvertAll(Directory.GetFiles(args[0], "*.zip"), Path.GetFileNameWithoutExtension));
 		tools.SelectedIndexChanged += (sender, e) =>
 		{
@@ -28,7 +26,7 @@ public static class Program
 			events.GetEvent<ToolSelectedEvent>().Publish(tool);
 			events.GetEvent<UpdateToolEvent>().Publish(tool);
 		};
-		clear.Click += (sender, e) => events.GetEvent<ClearDrawingViewEvent>().Publish(null);
+		new Button { Dock = DockStyle.Bottom, Text = "Clear", Parent = window }.Click += (sender, e) => events.GetEvent<ClearDrawingViewEvent>().Publish(null);
 		Application.Run(window);
 	}
 

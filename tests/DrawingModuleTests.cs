@@ -54,7 +54,7 @@ public class DrawingModuleTests
 	public void ToolSelectedRemovesTheDrawingAndShowsTheIndicator()
 	{
 		Show(1);
-		_events.GetEvent<ToolSelectedEvent>().Publish(new Tool());
+		_events.GetEvent<ToolSelectedEvent>().Publish(null);
 		RunUntil(() => Loading);
 		Assert.Null(Drawing);
 	}

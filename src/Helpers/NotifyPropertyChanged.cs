@@ -8,11 +8,8 @@ namespace IXVANOR.Cam.GenericCamUI.Helpers
 
 		protected void SetField<T>(ref T field, T value, string propertyName)
 		{
-			if (!Equals(field, value))
-			{
-				field = value;
-				PropertyChanged?.Invoke(this, new PropertyChangedEventArgs(propertyName));
-			}
+			field = value;
+			PropertyChanged?.Invoke(this, new PropertyChangedEventArgs(propertyName));
 		}
 	}
 }

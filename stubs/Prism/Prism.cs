@@ -14,7 +14,7 @@ namespace Prism.Modularity
 
 	public class ModuleAttribute : Attribute
 	{
-		public string ModuleName { get; set; }
+		public string ModuleName;
 	}
 }
 
