@@ -116,7 +116,10 @@ namespace IXVANOR.Cam.GenericCamUI.DrawingModule.ViewModels
 				// Stream.Null is treated as no stored drawing, so null is returned.
 				if (toolPackage != Stream.Null)
 				{
-					return new Bitmap(toolPackage);
+					using (var image = new Bitmap(toolPackage))
+					{
+						return new Bitmap(image);
+					}
 				}
 			}
 
