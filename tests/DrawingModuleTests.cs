@@ -19,7 +19,7 @@ public class DrawingModuleTests
 		using (var package = new ZipArchive(File.Create("1.zip"), ZipArchiveMode.Create))
 		using (var entry = package.CreateEntry("1.bmp").Open())
 		{
-			new Bitmap(3, 2).Save(entry, ImageFormat.Bmp);
+			new Bitmap(3000, 2000).Save(entry, ImageFormat.Bmp);
 		}
 		_events = Program.Load(_panel, ".");
 	}
@@ -40,8 +40,9 @@ public class DrawingModuleTests
 		File.WriteAllText("2.zip", "no archive");
 		var log = new StringWriter();
 		Console.SetError(log);
+		_events.GetEvent<UpdateToolEvent>().Publish(new Tool { Id = 2 });
 		Show(1);
-		Assert.Equal(new Size(3, 2), Drawing.Size);
+		Assert.Equal(3000, Drawing.Width);
 		foreach (var id in new int?[] { 3, null, 2 })
 		{
 			Show(id);

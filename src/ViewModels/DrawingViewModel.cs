@@ -24,6 +24,8 @@ namespace IXVANOR.Cam.GenericCamUI.DrawingModule.ViewModels
 
 	    private bool _isLoading;
 
+		private int _loads;
+
 		#endregion Private Variables
 
 		#region Property(ies)(Public)
@@ -72,6 +74,7 @@ namespace IXVANOR.Cam.GenericCamUI.DrawingModule.ViewModels
             // displayed while the new one loads.
             ClearPicture();
             IsLoading = true;
+			_loads++;
 		}
 
 	    private void ClearPicture()
@@ -81,13 +84,18 @@ namespace IXVANOR.Cam.GenericCamUI.DrawingModule.ViewModels
 
 		private async void SetToolImage(Tool tool)
 		{
+			var load = ++_loads;
 			using (var aspect = new ActivityScope(Logger.Source, "DrawingViewModel: Setting Tool Image"))
 			{
                 try
                 {
                     // GetImage runs on a pool thread, and Result wraps any failure in an
                     // AggregateException before it reaches the catch.
-                    ToolImage = await Task.Run(() => GetImage(tool).Result);
+                    var image = await Task.Run(() => GetImage(tool).Result);
+					if (load == _loads)
+					{
+						ToolImage = image;
+					}
                 }
                 catch (Exception ex)
                 {
@@ -96,9 +104,10 @@ namespace IXVANOR.Cam.GenericCamUI.DrawingModule.ViewModels
                 }
                 finally
                 {
-                    // Runs after success, failure and null results alike, so the indicator always
-                    // stops.
-                    IsLoading = false;
+					if (load == _loads)
+					{
+						IsLoading = false;
+					}
                 }
 			}
 		}
