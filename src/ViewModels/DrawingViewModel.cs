@@ -85,7 +85,7 @@ namespace IXVANOR.Cam.GenericCamUI.DrawingModule.ViewModels
 		private async void SetToolImage(Tool tool)
 		{
 			var load = ++_loads;
-			using (var aspect = new ActivityScope(Logger.Source, "DrawingViewModel: Setting Tool Image"))
+			using (new ActivityScope(Logger.Source, "DrawingViewModel: Setting Tool Image"))
 			{
                 try
                 {
